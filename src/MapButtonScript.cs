@@ -1,0 +1,10 @@
+/*
+ * Declares a component with no fields or behavior.
+ */
+using UnityEngine;
+
+public class MapButtonScript : MonoBehaviour {
+
+
+
+}

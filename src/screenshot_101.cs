@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class screenshot_101 : MonoBehaviour {
+}
