@@ -10,5 +10,6 @@ public enum GameSortingLayers  {
 	DialogInfo = 11,		// In game dialog informations
 	BoosterInfo = 12,		// In game booster info texts
 	Shop = 13,				// Shop UI
-	Award = 14				// Award's UI
+	Award = 14,				// Award's UI
+	GameDialog = 15			// In-game level text
 }
