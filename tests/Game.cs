@@ -52,7 +52,7 @@ public static class Game
 
 	public static string Show(string name = null) { return Run(name == null ? "show" : "show " + name); }
 
-	static string Capture(Action action)
+	public static string Capture(Action action)
 	{
 		TextWriter old = Console.Out;
 		StringWriter sw = new StringWriter();
