@@ -354,30 +354,16 @@ namespace UnityEngine
 		}
 		internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject src = original as GameObject ?? ((Component)original).gameObject;
 			// Placed before its scripts wake, as the engine does.
-			Vector3 oldPos = src.transform.localPosition;
-			Quaternion oldRot = src.transform.localRotation;
-			Transform oldParent = src.transform.parentT;
-			Vector3 local = oldParent == null ? position : position - oldParent.position;
-			src.transform.localPosition = position;
-			src.transform.localRotation = rotation;
-			try
-			{
-				building++;
-				Object copy = Instantiate(original);
-				building--;
-				GameObject go = copy as GameObject ?? ((Component)copy).gameObject;
-				go.transform.localPosition = position;
-				go.transform.localRotation = rotation;
-				if (go.activeInHierarchy) foreach (GameObject g in ActiveTree(go)) Activate(g);
-				return copy;
-			}
-			finally
-			{
-				src.transform.localPosition = oldPos;
-				src.transform.localRotation = oldRot;
-			}
+			building++;
+			Object copy;
+			try { copy = Instantiate(original); }
+			finally { building--; }
+			GameObject go = copy as GameObject ?? ((Component)copy).gameObject;
+			go.transform.localPosition = position;
+			go.transform.localRotation = rotation;
+			if (building == 0 && go.activeInHierarchy) foreach (GameObject g in ActiveTree(go)) Activate(g);
+			return copy;
 		}
 
 		static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
