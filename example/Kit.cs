@@ -36,14 +36,14 @@ public static class Kit
 
 	// A button: a box collider on the button layer at a spot of its own (a column of its own, so
 	// that dialogs sliding up and down never bring two buttons together), with a ButtonScript that
-	// sends its name to receiver.
-	public static GameObject Button(string name, GameObject parent, GameObject receiver)
+	// sends its name to receiver; a circle collider instead of the box when circle is set.
+	public static GameObject Button(string name, GameObject parent, GameObject receiver, bool circle = false)
 	{
 		GameObject go = Obj(name, parent);
 		go.transform.position = new Vector3(spot, -6, 0);
 		spot += 1.5f;
 		go.layer = ButtonLayer;
-		go.AddComponent<BoxCollider2D>();
+		go.AddComponent(circle ? typeof(CircleCollider2D) : typeof(BoxCollider2D));
 		ButtonScript bs = go.AddComponent<ButtonScript>();
 		bs.buttonName = name;
 		bs.messageReceiver = receiver;
