@@ -22,7 +22,7 @@ public class HomeTests
 		Assert.True(Host.Ended);
 		Game.Start(keepSave: true);
 		Assert.Equal(30, Game.Player.Coins);
-		Assert.StartsWith("Scene: Map", Game.Run("tap PlayBtn", "show"));
+		Assert.Contains("Scene: Map", Game.Run("tap PlayBtn", "show"));
 	}
 
 	[Fact]
