@@ -142,8 +142,8 @@ public static class Game1Scene
 		s.goNinjaMask = Kit.Sprite("NinjaMask", go);
 		s.goNinjaRope = Kit.Sprite("NinjaRope", go);
 		s.goGUI = gui;
-		s.goLeft = Kit.Button("LeftButton", gui, go);
-		s.goRight = Kit.Button("RightButton", gui, go);
+		s.goLeft = Kit.Button("LeftButton", gui, gui);
+		s.goRight = Kit.Button("RightButton", gui, gui);
 		s.lmask = Kit.ButtonMask;
 		GameObject leafs = Kit.Sprite("DeathLeafs", null);
 		s.goDeathLeafs = Engine.AsPrefab(leafs);

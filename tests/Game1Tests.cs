@@ -124,8 +124,8 @@ public class Game1Tests
 		string level = Xml("block DirtBlock -2 -4", "block Finnish 2 20");
 		Game.Start();
 		Open(1, level);
-		Assert.Contains("DirtBlock [Dirt", Game.Run("tap PlayButton", "show Blocks"));
-		string shown = Game.Run("wait 4", "show");
+		Assert.Contains("DirtBlock [Dirt2]", Game.Run("tap PlayButton", "wait 1", "show Blocks"));
+		string shown = Game.Run("wait 3", "show");
 		Assert.DoesNotContain("DirtBlock [", shown);
 		Assert.Contains("DirtPool\n  DirtExplosion(Clone)", shown);
 		Assert.Contains("LevelFailedDlg", shown);
