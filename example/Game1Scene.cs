@@ -8,7 +8,7 @@ using UnityEngine;
 public static class Game1Scene
 {
 	public const int GroundLayer = 8, PlayerLayer = 9;
-	static readonly string[] Foods = { "Bone1", "Steak2", "Bowl", "Steak1" };
+	public static readonly string[] Foods = { "Bone1", "Steak2", "Bowl", "Steak1" };
 	static readonly string[] Boosters = { "CoinMagnet", "BlockFreeze", "Shield", "FoodMagnet" };
 
 	// CreateBlock's and CreateFruit's prefab indices; 26 is used by neither.

@@ -69,7 +69,7 @@ public static class MapScene
 		return sign;
 	}
 
-	static GameObject CoinShop()
+	public static GameObject CoinShop()
 	{
 		GameObject dlg = Kit.Obj("CoinShopDlg");
 		CoinShopScript s = dlg.AddComponent<CoinShopScript>();

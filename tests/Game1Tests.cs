@@ -8,7 +8,7 @@ using Xunit;
 public class Game1Tests
 {
 	// Opens Game1 on the level, after writing xml as its file when given.
-	static string Open(int level, string xml = null)
+	internal static string Open(int level, string xml = null)
 	{
 		if (xml != null) File.WriteAllText(Path.Combine(Game.LevelsDir, "level" + level + ".xml"), xml);
 		GameManager.Instance.currentLevel = level;
@@ -17,7 +17,7 @@ public class Game1Tests
 	}
 
 	// A level file of entries such as "block Block1 -2 -4" or "fruit Bowl 0 1".
-	static string Xml(params string[] entries)
+	internal static string Xml(params string[] entries)
 	{
 		StringBuilder sb = new StringBuilder("<Level><LevelData><name>t</name><info1>Test</info1><info2/><info3/></LevelData>");
 		sb.Append("<targets><orange>0</orange><apple>0</apple><banana>0</banana><time1>9</time1><time2>6</time2><time3>3</time3></targets>");
