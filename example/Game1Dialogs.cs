@@ -70,16 +70,8 @@ public static class Game1Dialogs
 		s.goMessageReceiver = gui;
 		s.dialogInAudio = Kit.Clip("DialogIn");
 		s.goLevelText = Kit.Text("LevelText", dlg);
-		s.goTargets = new GameObject[1 + Game1Scene.Foods.Length];
-		for (int i = 0; i < s.goTargets.Length; i++)
-		{
-			s.goTargets[i] = Kit.Sprite(i == 0 ? "Flag" : Game1Scene.Foods[i - 1], dlg);
-			Kit.Text("ResultText", s.goTargets[i]);
-		}
-		s.posX2 = new[] { -0.8f, 0.8f };
-		s.posX3 = new[] { -1.6f, 0, 1.6f };
-		s.posX4 = new[] { -2.1f, -0.7f, 0.7f, 2.1f };
-		s.posX5 = new[] { -2.4f, -1.2f, 0, 1.2f, 2.4f };
+		s.goTargets = Game1Scene.Targets(dlg);
+		s.posX2 = Game1Scene.X2; s.posX3 = Game1Scene.X3; s.posX4 = Game1Scene.X4; s.posX5 = Game1Scene.X5;
 		Kit.Button("ReplayButton", dlg, dlg);
 		Kit.Button("MapButton", dlg, dlg);
 		dlg.SetActive(false);

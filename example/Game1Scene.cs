@@ -8,7 +8,7 @@ using UnityEngine;
 public static class Game1Scene
 {
 	public const int GroundLayer = 8, PlayerLayer = 9;
-	public static readonly string[] Foods = { "Bone1", "Steak2", "Bowl", "Steak1" };
+	static readonly string[] Foods = { "Bone1", "Steak2", "Bowl", "Steak1" };
 	static readonly string[] Boosters = { "CoinMagnet", "BlockFreeze", "Shield", "FoodMagnet" };
 
 	// CreateBlock's and CreateFruit's prefab indices; 26 is used by neither.
@@ -161,21 +161,13 @@ public static class Game1Scene
 		s.goBoosterInfo = boosterDlg;
 		s.goLevelText = Kit.Text("LevelText", dlg);
 		s.goInfoLines = new[] { Kit.Text("Info", dlg) };
-		s.goTargets = new GameObject[1 + Foods.Length];
-		for (int i = 0; i < s.goTargets.Length; i++)
-		{
-			s.goTargets[i] = Kit.Sprite(i == 0 ? "Flag" : Foods[i - 1], dlg);
-			Kit.Text("ResultText", s.goTargets[i]);
-		}
+		s.goTargets = Targets(dlg);
 		string[] avoid = { "Nothing", "RottenBone", "Monkey", "DeathFish", "DirtBlock", "Sandstrom", "DesertBreakBlock" };
 		s.goAvoidObjects = new GameObject[avoid.Length];
 		for (int i = 0; i < avoid.Length; i++) s.goAvoidObjects[i] = Kit.Sprite(avoid[i], dlg, i == 0 ? "NothingToAvoid" : null);
 		s.goStars = new[] { Kit.Sprite("Star1", dlg, "Star"), Kit.Sprite("Star2", dlg, "Star"), Kit.Sprite("Star3", dlg, "Star") };
 		s.goScoreText = Kit.Text("ScoreText", dlg);
-		s.posX2 = new[] { -0.8f, 0.8f };
-		s.posX3 = new[] { -1.6f, 0, 1.6f };
-		s.posX4 = new[] { -2.1f, -0.7f, 0.7f, 2.1f };
-		s.posX5 = new[] { -2.4f, -1.2f, 0, 1.2f, 2.4f };
+		s.posX2 = X2; s.posX3 = X3; s.posX4 = X4; s.posX5 = X5;
 		s.sBoosterSelected = Kit.Art("BoosterSelected");
 		s.sBoosterUnSelected = Kit.Art("BoosterUnselected");
 		s.goBoosters = new GameObject[4];
@@ -193,6 +185,21 @@ public static class Game1Scene
 		Kit.Slide(dlg, gui);
 		dlg.SetActive(false);
 		return dlg;
+	}
+
+	// Where a goals or failed dialog puts its 2, 3, 4 or 5 targets.
+	public static readonly float[] X2 = { -0.8f, 0.8f }, X3 = { -1.6f, 0, 1.6f }, X4 = { -2.1f, -0.7f, 0.7f, 2.1f }, X5 = { -2.4f, -1.2f, 0, 1.2f, 2.4f };
+
+	// The flag and each food, with the text of its target or result.
+	public static GameObject[] Targets(GameObject dlg)
+	{
+		GameObject[] targets = new GameObject[1 + Foods.Length];
+		for (int i = 0; i < targets.Length; i++)
+		{
+			targets[i] = Kit.Sprite(i == 0 ? "Flag" : Foods[i - 1], dlg);
+			Kit.Text("ResultText", targets[i]);
+		}
+		return targets;
 	}
 
 	// A booster's name, info, count and price, with the buttons to buy one or go to the coin shop.
