@@ -9,9 +9,7 @@ namespace UnityEngine
 	{
 		public static string persistentDataPath = "";
 		public static string dataPath = "";
-		public static bool isEditor { get { return false; } }
 		public static int targetFrameRate;
-		public static string loadedLevelName { get { return Engine.sceneName; } }
 		public static void LoadLevel(string name) { Engine.RequestScene(name); }
 		public static void Quit() { Debug.Log("Application.Quit"); Engine.Quit(); }
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
@@ -23,17 +21,13 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float fixedDeltaTime { get { return 0.02f * timeScale; } }
 		public static float timeScale = 1;
-		public static float timeSinceLevelLoad { get { return time; } }
-		public static float realtimeSinceStartup { get { return time; } }
-		public static int frameCount { get { return Engine.frameCount; } }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 	public enum KeyCode { None, Escape, Space, Return }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
@@ -55,7 +49,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 }

@@ -26,10 +26,7 @@ namespace UnityEngine
 		public bool enabled = true;
 		public int sortingLayerID;
 		public int sortingOrder;
-		public string sortingLayerName = "Default";
 		public Material material;
-		public Material sharedMaterial;
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 	public class SpriteRenderer : Renderer
 	{
@@ -38,23 +35,17 @@ namespace UnityEngine
 	}
 	public class MeshRenderer : Renderer { }
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public class TextMesh : Component
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public float characterSize = 1;
-		public int fontSize;
-		public TextAnchor anchor;
 	}
 
 	public class ParticleSystem : Component
 	{
 		bool playing;
-		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = true; }
 		public void Stop() { playing = false; }
-		public void Clear() { }
 	}
 
 	public class AudioSource : Behaviour
@@ -62,9 +53,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool mute;
 		public bool loop;
-		public bool playOnAwake;
-		public float volume = 1;
-		public float pitch = 1;
 		bool playing;
 		float playedAt;
 		public bool isPlaying
@@ -73,8 +61,6 @@ namespace UnityEngine
 		}
 		public void Play() { playing = true; playedAt = Time.time; }
 		public void Stop() { playing = false; }
-		public void Pause() { playing = false; }
-		public void PlayOneShot(AudioClip c) { }
 	}
 
 	public class Animator : Behaviour
@@ -83,16 +69,10 @@ namespace UnityEngine
 		// Set by the host: a state (or trigger) whose clip calls a method through an animation event.
 		public Dictionary<string, string> events = new Dictionary<string, string>();
 		Dictionary<string, object> parameters = new Dictionary<string, object>();
-		string state = "";
-		public string currentState { get { return state; } }
 		public void SetBool(string n, bool v) { parameters[n] = v; }
-		public bool GetBool(string n) { object v; return parameters.TryGetValue(n, out v) && (bool)v; }
 		public void SetFloat(string n, float v) { parameters[n] = v; }
-		public float GetFloat(string n) { object v; return parameters.TryGetValue(n, out v) ? (float)v : 0; }
-		public void SetInteger(string n, int v) { parameters[n] = v; }
 		public void SetTrigger(string n) { parameters[n] = true; Enter(n); }
-		public void ResetTrigger(string n) { parameters.Remove(n); }
-		public void Play(string stateName) { state = stateName; Enter(stateName); }
+		public void Play(string stateName) { Enter(stateName); }
 		void Enter(string n)
 		{
 			string method;
@@ -102,7 +82,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 5;
 		public static Camera main
 		{
 			get
@@ -116,11 +95,6 @@ namespace UnityEngine
 		{
 			Vector3 c = transform.position;
 			return new Vector3(c.x + p.x, c.y + p.y, c.z + p.z);
-		}
-		public Vector3 WorldToScreenPoint(Vector3 p)
-		{
-			Vector3 c = transform.position;
-			return new Vector3(p.x - c.x, p.y - c.y, p.z - c.z);
 		}
 	}
 }

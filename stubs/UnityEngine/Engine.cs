@@ -314,14 +314,13 @@ namespace UnityEngine
 			return invokes.Exists(i => i.target == mb && i.method == method);
 		}
 
-		class Wait { public int frame; public float time; }
-		static Dictionary<Coroutine, Wait> waits = new Dictionary<Coroutine, Wait>();
+		// The frame from which each waiting coroutine runs on.
+		static Dictionary<Coroutine, int> waits = new Dictionary<Coroutine, int>();
 
 		static bool Due(Coroutine co)
 		{
-			Wait w;
-			if (!waits.TryGetValue(co, out w)) return true;
-			return frameCount >= w.frame && Time.time >= w.time;
+			int frame;
+			return !waits.TryGetValue(co, out frame) || frameCount >= frame;
 		}
 
 		// Runs a coroutine to its next yield; false once it has ended.
@@ -331,12 +330,8 @@ namespace UnityEngine
 			try { more = co.routine.MoveNext(); }
 			catch (TargetInvocationException e) { throw e.InnerException; }
 			if (!more) { waits.Remove(co); return false; }
-			object y = co.routine.Current;
-			Wait w = new Wait();
-			if (y is WaitForSeconds) { w.time = Time.time + ((WaitForSeconds)y).seconds; w.frame = frameCount + 1; }
-			else if (y is WaitForEndOfFrame && !inCoroutinePhase) w.frame = frameCount;
-			else w.frame = frameCount + 1;
-			waits[co] = w;
+			// The end of this frame's coroutine phase, or else the next frame.
+			waits[co] = co.routine.Current is WaitForEndOfFrame && !inCoroutinePhase ? frameCount : frameCount + 1;
 			return true;
 		}
 

@@ -31,7 +31,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object o) { Engine.Destroy(o, 0); }
 		public static void Destroy(Object o, float t) { Engine.Destroy(o, t); }
-		public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
@@ -42,12 +41,6 @@ namespace UnityEngine
 		{
 			Object copy = Engine.Instantiate(original, position, rotation);
 			return copy;
-		}
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject go in Engine.Objects())
-				if (go.activeInHierarchy) { T c = go.GetComponent<T>(); if (c != null) return c; }
-			return null;
 		}
 	}
 
@@ -93,7 +86,6 @@ namespace UnityEngine
 			Engine.ActivationChanged(this, before);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
 
 		internal Component AddComponentInternal(Type t)
 		{
@@ -115,26 +107,11 @@ namespace UnityEngine
 			foreach (Component c in components) if (!c.destroyed && c is T) return c as T;
 			return null;
 		}
-		public Component GetComponent(Type t)
-		{
-			foreach (Component c in components) if (!c.destroyed && t.IsInstanceOfType(c)) return c;
-			return null;
-		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (!c.destroyed && c.GetType().Name == type) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() where T : class
 		{
 			List<T> list = new List<T>();
 			foreach (Component c in components) if (!c.destroyed && c is T) list.Add(c as T);
 			return list.ToArray();
-		}
-		public T GetComponentInChildren<T>() where T : class
-		{
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : null;
 		}
 		public T[] GetComponentsInChildren<T>() where T : class { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class
@@ -181,7 +158,6 @@ namespace UnityEngine
 			GameObject[] all = FindGameObjectsWithTag(tag);
 			return all.Length > 0 ? all[0] : null;
 		}
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			List<GameObject> list = new List<GameObject>();
@@ -192,9 +168,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
 	}
 
 	public class Component : Object
@@ -204,14 +177,9 @@ namespace UnityEngine
 		public Transform transform { get { return owner.transform; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-		public bool CompareTag(string t) { return owner.tag == t; }
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type t) { return owner.GetComponent(t); }
-		public Component GetComponent(string t) { return owner.GetComponent(t); }
 		public T[] GetComponents<T>() where T : class { return owner.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return owner.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return owner.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
@@ -219,9 +187,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return owner.audio; } }
 		public Renderer renderer { get { return owner.renderer; } }
 		public Rigidbody2D rigidbody2D { get { return owner.rigidbody2D; } }
-		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
-		public Camera camera { get { return owner.camera; } }
-		public Collider2D collider2D { get { return owner.collider2D; } }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -262,21 +227,9 @@ namespace UnityEngine
 			get { return parentT == null ? localRotation : Quaternion.Euler(0, 0, parentT.rotation.angle + localRotation.angle); }
 			set { localRotation = parentT == null ? value : Quaternion.Euler(0, 0, value.angle - parentT.rotation.angle); }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 lossyScale
-		{
-			get
-			{
-				Vector3 s = localScale;
-				for (Transform t = parentT; t != null; t = t.parentT) s = new Vector3(s.x * t.localScale.x, s.y * t.localScale.y, s.z * t.localScale.z);
-				return s;
-			}
-		}
 		public void Rotate(Vector3 euler) { localRotation = Quaternion.Euler(0, 0, localRotation.angle + euler.z); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void Translate(Vector3 d) { localPosition = localPosition + d; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
 		// Finds a child by name, or by a path of names such as "a/b".
 		public Transform Find(string path)
@@ -308,18 +261,10 @@ namespace UnityEngine
 				Engine.EnabledChanged(this);
 			}
 		}
-		public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
 	}
 
-	public class Coroutine { internal IEnumerator routine; internal string methodName; }
-	public class YieldInstruction { }
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
-	public class WaitForSeconds : YieldInstruction
-	{
-		internal float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
+	public class Coroutine { internal IEnumerator routine; }
+	public class WaitForEndOfFrame { }
 
 	public class MonoBehaviour : Behaviour
 	{
@@ -327,32 +272,24 @@ namespace UnityEngine
 		internal List<Coroutine> coroutines = new List<Coroutine>();
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return StartRoutine(routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return StartRoutine(routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			MethodInfo m = Engine.FindMethod(GetType(), methodName);
 			object[] args = m.GetParameters().Length == 1 ? new object[] { value } : null;
-			return StartRoutine((IEnumerator)m.Invoke(this, args), methodName);
+			return StartRoutine((IEnumerator)m.Invoke(this, args));
 		}
-		Coroutine StartRoutine(IEnumerator routine, string methodName)
+		Coroutine StartRoutine(IEnumerator routine)
 		{
 			Coroutine c = new Coroutine();
 			c.routine = routine;
-			c.methodName = methodName;
 			// Like the engine, the routine runs at once up to its first yield.
 			if (Engine.Step(this, c)) coroutines.Add(c);
 			return c;
 		}
-		public void StopCoroutine(string methodName) { coroutines.RemoveAll(c => c.methodName == methodName); }
-		public void StopCoroutine(Coroutine c) { coroutines.Remove(c); }
-		public void StopCoroutine(IEnumerator routine) { coroutines.RemoveAll(c => c.routine == routine); }
-		public void StopAllCoroutines() { coroutines.Clear(); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -51,17 +51,14 @@ namespace UnityEngine
 		internal override bool TouchesCircle(Vector2 c, float r) { return Vector2.Distance(c, center) <= radius + r; }
 	}
 
-	public enum ForceMode2D { Force, Impulse }
 
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
 		public float mass = 1;
 		public float gravityScale = 1;
-		public bool isKinematic;
 		public bool fixedAngle;
 		public void AddForce(Vector2 force) { velocity = velocity + force / mass * Time.fixedDeltaTime; }
-		public void AddForce(Vector2 force, ForceMode2D mode) { AddForce(force); }
 	}
 
 	public static class Physics2D
@@ -102,7 +99,7 @@ namespace UnityEngine
 			foreach (GameObject go in Engine.Objects())
 			{
 				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
-				if (body == null || body.isKinematic || !go.activeInHierarchy) continue;
+				if (body == null || !go.activeInHierarchy) continue;
 				body.velocity = body.velocity + gravity * body.gravityScale * dt;
 				Vector3 before = go.transform.position;
 				go.transform.position = before + (Vector3)(body.velocity * dt);
