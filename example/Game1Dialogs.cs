@@ -86,12 +86,8 @@ public static class Game1Dialogs
 		s.sortingLayer = GameSortingLayers.DialogsTop;
 		s.goMessageReceiver = gui;
 		s.goLevelText = Kit.Text("LevelText", c);
-		GameObject audio = Kit.Button("BtnAudio", c, dlg);
-		s.goAudioDisable = Kit.Sprite("Off", audio);
-		s.goAudioText = Kit.Text("Text", audio);
-		GameObject music = Kit.Button("BtnMusics", c, dlg);
-		s.goMusicsDisable = Kit.Sprite("Off", music);
-		s.goMusicsText = Kit.Text("Text", music);
+		Kit.Toggle("BtnAudio", c, dlg, out s.goAudioDisable, out s.goAudioText);
+		Kit.Toggle("BtnMusics", c, dlg, out s.goMusicsDisable, out s.goMusicsText);
 		Kit.Button("ResumeButton", c, dlg);
 		Kit.Button("ReplayButton", c, dlg);
 		Kit.Button("MapButton", c, dlg);

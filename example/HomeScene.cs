@@ -44,12 +44,8 @@ public static class HomeScene
 	{
 		GameObject dlg = Kit.Obj("SettingsDlg");
 		SettingsDlg s = dlg.AddComponent<SettingsDlg>();
-		GameObject audio = Kit.Button("BtnAudio", dlg, dlg);
-		s.goAudioDisable = Kit.Sprite("Off", audio);
-		s.goAudioText = Kit.Text("Text", audio);
-		GameObject music = Kit.Button("BtnMusics", dlg, dlg);
-		s.goMusicDisable = Kit.Sprite("Off", music);
-		s.goMusicText = Kit.Text("Text", music);
+		Kit.Toggle("BtnAudio", dlg, dlg, out s.goAudioDisable, out s.goAudioText);
+		Kit.Toggle("BtnMusics", dlg, dlg, out s.goMusicDisable, out s.goMusicText);
 		s.goVersionInfo = Kit.Text("VersionInfo", dlg);
 		s.goCreditsDlg = credits;
 		Kit.Button("BtnCredits", dlg, dlg);

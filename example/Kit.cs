@@ -51,6 +51,15 @@ public static class Kit
 		return go;
 	}
 
+	// An on/off button of the settings and pause dialogs: its "Off" sprite and its label.
+	public static GameObject Toggle(string name, GameObject parent, GameObject dlg, out GameObject off, out GameObject text)
+	{
+		GameObject go = Button(name, parent, dlg);
+		off = Sprite("Off", go);
+		text = Text("Text", go);
+		return go;
+	}
+
 	// A dialog that slides in from above to its place and out again.
 	public static DialogSlide Slide(GameObject dialog, GameObject receiver = null)
 	{
