@@ -17,7 +17,7 @@ public static class Host
 	public static void Start(string saveDir, string levelsDir)
 	{
 		Directory.CreateDirectory(saveDir);
-		Application.persistentDataPath = saveDir + Path.DirectorySeparatorChar;
+		Application.persistentDataPath = saveDir;
 		string data = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(levelsDir).TrimEnd(Path.DirectorySeparatorChar)), "Data");
 		Directory.CreateDirectory(data);
 		Application.dataPath = data;

@@ -155,7 +155,7 @@ public class GameManager
 	
 	public void Load()
 	{
-		string sPath = Application.persistentDataPath + "objB.data";
+		string sPath = Path.Combine(Application.persistentDataPath, "objB.data");
 		
 		FileInfo fInfo = new FileInfo(sPath);
 		if(fInfo == null || !fInfo.Exists){
@@ -175,13 +175,13 @@ public class GameManager
 			Save();
 		}
 		else{
-			string sPath = Application.persistentDataPath + "objB.data";
+			string sPath = Path.Combine(Application.persistentDataPath, "objB.data");
 			EasySerializer.SerializeObjectToFile(gamePrefs, sPath);
 		}
 	}
 	public void Save()
 	{
-		string sPath = Application.persistentDataPath + "objB.data";
+		string sPath = Path.Combine(Application.persistentDataPath, "objB.data");
 		EasySerializer.SerializeObjectToFile(gamePrefs, sPath);
 	}
 	
@@ -210,14 +210,14 @@ public class GameManager
 	{
 		if(Authenticated && !mUnlockedAchievements.ContainsKey(achId)){
 			if(progress >= 1.0f){
-				Social.ReportProgress(achId, 1, (bool success) => { });
+				Social.ReportProgress(achId, 100.0f, (bool success) => { });
 			}
 			else{
-				Social.ReportProgress(achId, progress, (bool success) => { });
+				Social.ReportProgress(achId, progress * 100.0f, (bool success) => { });
 			}
 		}
 		
-		if(Authenticated && !mUnlockedAchievements.ContainsKey(achId) && progress >= 100.0f){
+		if(Authenticated && !mUnlockedAchievements.ContainsKey(achId) && progress >= 1.0f){
 			mUnlockedAchievements[achId] = true;
 		}
 	}
@@ -309,6 +309,7 @@ public class GameManager
             mAuthenticating = false;
             if (success) {
 			   gamePrefs.Settings.SetAutoSignIn(true);
+			   CheckUserAchievement();
             }
         });
 	}

@@ -27,7 +27,7 @@ public static class Game
 				File.Copy(f, Path.Combine(LevelsDir, Path.GetFileName(f)));
 		}
 		Social.Active = null;
-		Application.persistentDataPath = SaveDir + Path.DirectorySeparatorChar;
+		Application.persistentDataPath = SaveDir;
 		return Capture(() =>
 		{
 			NewGameManager();

@@ -30,10 +30,12 @@ public class Game1EndTests
 	public void Job8_CompletingALevelShowsResultsSavesAndGoesOn()
 	{
 		Game.Start();
+		Game.Player.IncreaseResourcesCollected(147);
 		Game.Run("tap GoogleSignInButton", "tap PlayBtn", "tap MapButton1");
 		string done = Game.Run("tap PlayButton") + Game.Run(Finish.Split('|')) + Game.Run("wait 1", "show LevelCompleteDlg");
 		foreach (string s in new[] { "Banner hidden\nBanner shown", "Score ", "LEADERBOARD_ID_TUIRAN_FOREST", "LevelText \"LEVEL 1\"", "TwoStarTime \"00:14.00\"",
-			"ThreeStarTime \"00:07.00\"", "Coins \"2\"", "Statement \"EXCELLENT!\"", "NewHighScore", "Star3", "NextButton" })
+			"ThreeStarTime \"00:07.00\"", "Coins \"2\"", "Statement \"EXCELLENT!\"", "NewHighScore", "Star3", "NextButton",
+			"COLLECT_150 progress 100\n", "COLLECT_300 progress 50\n" })
 			Assert.Contains(s, done);
 		Assert.Contains("Purchase Failed!", Game.Run("tap DoubleCoinsBtn", "tap BuyButton", "show NotePool"));
 		Assert.False(Shown("DoubleCoinsDlg"));

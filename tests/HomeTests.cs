@@ -30,8 +30,10 @@ public class HomeTests
 	{
 		Game.Start();
 		Game.Player.SetLevelScore(1, 3, 1500);
+		Game.Player.IncreaseStartDaysCount(2);
 		string signIn = Game.Run("tap GoogleSignInButton");
 		Assert.Contains("Score 1500 on LEADERBOARD_ID_TUIRAN_FOREST", signIn);
+		Assert.Contains("Achievement ACHIEVEMENT_ID_2_DAYS progress 100", signIn);
 		Assert.False(Shown("GoogleSignInButton"));
 		Assert.Contains("Leaderboards: ", Game.Run("tap LeaderboardsButton"));
 		Assert.Contains("Achievements: ", Game.Run("tap AchievementsButton"));
