@@ -197,6 +197,7 @@ public class LvlGoalsDlgScript : DlgCommon
                 if (Booster1Selected) GameManager.Instance.gamePrefs.Player.DecreaseMagnetCount();
                 if (Booster2Selected) GameManager.Instance.gamePrefs.Player.DecreaseMudFreezeCount();
                 if (Booster3Selected) GameManager.Instance.gamePrefs.Player.DecreaseShieldCount();
+                if (Booster4Selected) GameManager.Instance.gamePrefs.Player.DecreaseFoodMagnetCount();
                 DlgOut();
                 break;
             case "ExitButton":
@@ -258,6 +259,10 @@ public class LvlGoalsDlgScript : DlgCommon
         if (!avoidDirtBlock && GameManager.Instance.Booster2)
         {
             GameManager.Instance.Booster2 = false;
+        }
+        if (!avoidObjects && GameManager.Instance.Booster3)
+        {
+            GameManager.Instance.Booster3 = false;
         }
 
         Booster1Selected = GameManager.Instance.Booster1;

@@ -116,6 +116,17 @@ public class Game1Tests
 		Assert.False(GameManager.Instance.Booster1);
 		Assert.False(GameManager.Instance.Booster2);
 		Assert.Equal(5, Game.Player.MudFreezeCount);
+
+		Game.Start();
+		Game.Player.SetJunglePass(true);
+		Game.Player.SetDesertPass(true);
+		for (int i = 2; i <= 21; i++) Game.Player.SetMaxLevel(i);
+		GameManager.Instance.Booster3 = true;
+		Open(21, Xml("block Block1 -2 -4", "block Finnish 2 20"));
+		Game.Run("tap AwardDlg/ExitButton", "tap Boosters4Btn", "tap PlayButton");
+		Assert.False(GameManager.Instance.Booster3);
+		Assert.Equal(3, Game.Player.ShieldCount);
+		Assert.Equal(2, Game.Player.FoodMagnetCount);
 	}
 
 	[Fact]
