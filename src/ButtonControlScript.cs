@@ -68,6 +68,10 @@ public class ButtonControlScript : MonoBehaviour {
 						ButtonUp();
 			            
 					}
+					else
+					{
+						ResetButtonDown();
+					}
 		   		}
 				else
 				{

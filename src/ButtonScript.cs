@@ -111,6 +111,8 @@ public class ButtonScript : MonoBehaviour {
 						goS = null;
 						
 						ButtonUp();
+					} else {
+						ResetButtonDown();
 					}
 				} else {
 					ResetButtonDown();

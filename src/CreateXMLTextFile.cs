@@ -513,7 +513,7 @@ public class CreateXMLTextFile : MonoBehaviour {
 
 	// load specfied level
 	public void LoadLevel(int lvl){
-		if (levelNum < levelXML.Length) {
+		if (lvl <= levelXML.Length) {
 			levelNum = lvl;
 			LoadXML(levelNum);
 		}

@@ -180,11 +180,11 @@ public class Digits2Script : MonoBehaviour {
 				exp = Mathf.Pow(10f, (float)(i2 - 1));
 				
 				if (exp > 0) {
-					num10 = (int)(num / exp);
+					num10 = num / (int)exp;
 					
 					sRenderers[len-i2].sprite = spriteNums[num10];
 					
-					num -= (int)(num10 * exp);
+					num -= num10 * (int)exp;
 				}
 			}
 			

@@ -139,11 +139,11 @@ public class DigitsScript : MonoBehaviour {
 			for (i2 = len; i2 > 0; i2--) {
 				exp = Mathf.Pow(10f, (float)(i2 - 1));
 				if (exp > 0) {
-					num10 = (int)(num / exp);
+					num10 = num / (int)exp;
 					
 					numSprites[len-i2].sprite = spriteNums[num10];
 					
-					num -= (int)(num10 * exp);
+					num -= num10 * (int)exp;
 				}
 			}
 			

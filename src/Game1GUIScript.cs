@@ -272,11 +272,11 @@ public class Game1GUIScript : MonoBehaviour {
 			
 			gm.Save();
 			
-			if(gm.gamePrefs.Player.LevelWinCount > 5) {
+			if(gm.gamePrefs.Player.LevelWinCount >= 5) {
 				gm.UnlockAchievement("YOUR_ACHIEVEMENT_ID_WINS_5");
 			}
 			
-			if(gm.gamePrefs.Player.LevelWinCount > 10) {
+			if(gm.gamePrefs.Player.LevelWinCount >= 10) {
 				gm.UnlockAchievement("YOUR_ACHIEVEMENT_ID_WINS_10");
 			}
 			

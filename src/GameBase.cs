@@ -251,7 +251,7 @@ public class GameBase : MonoBehaviour
 	protected void OnGameOver()
 	{
 		goContinueBtn.SetActive(false);
-		goGameOver.SetActive(false);
+		goGameOver.SetActive(true);
 		PauseGameMode();
 	}
 }
