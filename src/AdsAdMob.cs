@@ -38,7 +38,7 @@ public class AdsAdMob : MonoBehaviour
 		startTime = Time.time;
 		// Because startTime is set here, the first timed interstitial also waits at least 120
 		// seconds from start.
-		deltaTime = 120;
+		deltaTime = GameConsts.interstitialShowTime;
 	}
 	
 	// Clear all before game exited

@@ -22,7 +22,7 @@ public class ButtonControlScript : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		audioIndex = 0;
+		audioIndex = AudioManager.AudioSX.Button;
 	}
 	
 	// Update is called once per frame

@@ -58,7 +58,7 @@ public class ButtonScript : MonoBehaviour {
 		}
 		
 		
-		audioIndex = 0;
+		audioIndex = AudioManager.AudioSX.Button;
     }
 
     // Use this for initialization

@@ -73,7 +73,7 @@ public class Game1GUIScript : MonoBehaviour {
 		
 		Camera.main.GetComponent<JM_CameraScript>().Reset();
 		
-		if(gm.currentLevel < 21) {
+		if(gm.currentLevel < GameConsts.Levels.NallikariDesertStartLevel) {
 			goGroundBg.GetComponent<SpriteRenderer>().sprite = sprGrounds[0];
 		} else {
 			goGroundBg.GetComponent<SpriteRenderer>().sprite = sprGrounds[1];
@@ -89,15 +89,15 @@ public class Game1GUIScript : MonoBehaviour {
 		
 		goBoostersUI.GetComponent<BoostersUI>().UpdateBoostersUI();
 		goInfoDlg.SetActive(true);
-		if(gm.currentLevel <= 10) {
+		if(gm.currentLevel <= GameConsts.Levels.TuiranForestEndLevel) {
 			ChangeBackgroundMusic(area1Music);
-		} else if(gm.currentLevel >= 21) {
+		} else if(gm.currentLevel >= GameConsts.Levels.NallikariDesertStartLevel) {
 			ChangeBackgroundMusic(area3Music);
 		} else {
 			ChangeBackgroundMusic(area2Music);
 		}
 		
-		if(gm.currentLevel >= 5 && !GameManager.Instance.gamePrefs.Player.AwardCoinMagnetShown) {
+		if(gm.currentLevel >= GameConsts.Boosters.CoinMagnetLvl && !GameManager.Instance.gamePrefs.Player.AwardCoinMagnetShown) {
 		  goAwardDlg.GetComponent<AwardDlgScript>().index = 3;
 		  GameManager.Instance.gamePrefs.Player.AwardCoinMagnetShown = true;
 			GameManager.Instance.Save();
@@ -105,7 +105,7 @@ public class Game1GUIScript : MonoBehaviour {
 		  goAwardDlg.SetActive(true);
 		}
 		
-		if(gm.currentLevel >= 11 && !GameManager.Instance.gamePrefs.Player.AwardMudFreezeShown) {
+		if(gm.currentLevel >= GameConsts.Boosters.BlockFreezeLvl && !GameManager.Instance.gamePrefs.Player.AwardMudFreezeShown) {
 		  goAwardDlg.GetComponent<AwardDlgScript>().index = 4;
 		  GameManager.Instance.gamePrefs.Player.AwardMudFreezeShown = true;
 			GameManager.Instance.Save();
@@ -113,7 +113,7 @@ public class Game1GUIScript : MonoBehaviour {
 		  goAwardDlg.SetActive(true);
 		}
 		
-		if(gm.currentLevel >= 15 && !GameManager.Instance.gamePrefs.Player.AwardShieldShown) {
+		if(gm.currentLevel >= GameConsts.Boosters.ShieldLvl && !GameManager.Instance.gamePrefs.Player.AwardShieldShown) {
 		  goAwardDlg.GetComponent<AwardDlgScript>().index = 5;
 		  GameManager.Instance.gamePrefs.Player.AwardShieldShown = true;
 			GameManager.Instance.Save();
@@ -121,7 +121,7 @@ public class Game1GUIScript : MonoBehaviour {
 		  goAwardDlg.SetActive(true);
 		}
 		
-		if(gm.currentLevel >= 21 && !GameManager.Instance.gamePrefs.Player.AwardBooster4Shown) {
+		if(gm.currentLevel >= GameConsts.Boosters.FoodMagnetLvl && !GameManager.Instance.gamePrefs.Player.AwardBooster4Shown) {
 		  goAwardDlg.GetComponent<AwardDlgScript>().index = 6;
 		  GameManager.Instance.gamePrefs.Player.AwardBooster4Shown = true;
 			GameManager.Instance.Save();

@@ -320,13 +320,13 @@ public class GameManager
 	}
 	
 	public void UpdateScore(int level){
-		if(level >= 1 && level <= 10){
+		if(level >= GameConsts.Levels.TuiranForestStartLevel && level <= GameConsts.Levels.TuiranForestEndLevel){
 			UpdateTuiranForestScore();
 		}
-		if(level >= 11 && level <= 20){
+		if(level >= GameConsts.Levels.RuskonJungleStartLevel && level <= GameConsts.Levels.RuskonJungleEndLevel){
 			UpdateRuskonJungleScore();
 		}
-		if(level >= 21 && level <= 30){
+		if(level >= GameConsts.Levels.NallikariDesertStartLevel && level <= GameConsts.Levels.NallikariDesertEndLevel){
 			UpdateNallikariDesertScore();
 		}
 	}
@@ -366,7 +366,7 @@ public class GameManager
 	public int GetTuiranForestScore()
 	{
 		int tfScore = 0;
-		for(int i = 1; i <= 10; i++){
+		for(int i = GameConsts.Levels.TuiranForestStartLevel; i <= GameConsts.Levels.TuiranForestEndLevel; i++){
 			tfScore += gamePrefs.Player.GetLevelScore(i);
 		}
 		return tfScore;
@@ -374,7 +374,7 @@ public class GameManager
 	public string GetTuiranForestScoreString()
 	{
 		int tfScore = 0;
-		for(int i = 1; i <= 10; i++){
+		for(int i = GameConsts.Levels.TuiranForestStartLevel; i <= GameConsts.Levels.TuiranForestEndLevel; i++){
 			tfScore += gamePrefs.Player.GetLevelScore(i);
 		}
 		return tfScore.ToString();
@@ -382,7 +382,7 @@ public class GameManager
 	public int GetRuskonJungleScore()
 	{
 		int rjScore = 0;
-		for(int i = 11; i <= 20; i++){
+		for(int i = GameConsts.Levels.RuskonJungleStartLevel; i <= GameConsts.Levels.RuskonJungleEndLevel; i++){
 			rjScore += gamePrefs.Player.GetLevelScore(i);
 		}
 		return rjScore;
@@ -390,7 +390,7 @@ public class GameManager
 	public string GetRuskonJungleScoreString()
 	{
 		int rjScore = 0;
-		for(int i = 11; i <= 20; i++){
+		for(int i = GameConsts.Levels.RuskonJungleStartLevel; i <= GameConsts.Levels.RuskonJungleEndLevel; i++){
 			rjScore += gamePrefs.Player.GetLevelScore(i);
 		}
 		return rjScore.ToString();
@@ -398,7 +398,7 @@ public class GameManager
 	public int GetNallikariDesertScore()
 	{
 		int ndScore = 0;
-		for(int i = 21; i <= 30; i++){
+		for(int i = GameConsts.Levels.NallikariDesertStartLevel; i <= GameConsts.Levels.NallikariDesertEndLevel; i++){
 			ndScore += gamePrefs.Player.GetLevelScore(i);
 		}
 		return ndScore;
@@ -406,7 +406,7 @@ public class GameManager
 	public string GetNallikariDesertScoreString()
 	{
 		int ndScore = 0;
-		for(int i = 21; i <= 30; i++){
+		for(int i = GameConsts.Levels.NallikariDesertStartLevel; i <= GameConsts.Levels.NallikariDesertEndLevel; i++){
 			ndScore += gamePrefs.Player.GetLevelScore(i);
 		}
 		return ndScore.ToString();

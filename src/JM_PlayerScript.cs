@@ -196,10 +196,10 @@ public class JM_PlayerScript : MonoBehaviour {
 			
 			if( groundCollider.gameObject.tag == "Dirt") {
 				groundCollider.gameObject.GetComponent<DirtBlockScript>().IncJump();
-				AudioManager.Instance.PlayClip(3);
+				AudioManager.Instance.PlayClip(AudioManager.AudioSX.DirtJump);
 	
 			} else {
-				AudioManager.Instance.PlayClip(1);
+				AudioManager.Instance.PlayClip(AudioManager.AudioSX.Jump);
 			}
 			
 			resetVelocity.x = rigidbody2D.velocity.x;

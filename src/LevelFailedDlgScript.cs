@@ -23,7 +23,7 @@ public class LevelFailedDlgScript : MonoBehaviour
         rends = gameObject.GetComponentsInChildren<MeshRenderer>();
         foreach (Renderer r in rends)
         {
-            r.sortingLayerID = 10;
+            r.sortingLayerID = (int)GameSortingLayers.DialogsBack;
             r.sortingOrder = 10;
         }
     }

@@ -342,7 +342,7 @@ public class LvlGoalsDlgScript : DlgCommon
     public void SetBoosters()
     {
         int maxLvl = GameManager.Instance.gamePrefs.Player.MaxLevel;
-        if (maxLvl >= 5)
+        if (maxLvl >= GameConsts.Boosters.CoinMagnetLvl)
         {
             goBoosters[0].transform.FindChild("Inactive").gameObject.SetActive(false);
             goTmp = goBoosters[0].transform.FindChild("ActiveBooster1").gameObject;
@@ -355,7 +355,7 @@ public class LvlGoalsDlgScript : DlgCommon
             goBoosters[0].transform.FindChild("ActiveBooster1").gameObject.SetActive(false);
         }
 
-        if (maxLvl >= 11)
+        if (maxLvl >= GameConsts.Boosters.BlockFreezeLvl)
         {
             goBoosters[1].transform.FindChild("Inactive").gameObject.SetActive(false);
             goTmp = goBoosters[1].transform.FindChild("ActiveBooster2").gameObject;
@@ -375,7 +375,7 @@ public class LvlGoalsDlgScript : DlgCommon
             goBoosters[1].transform.FindChild("ActiveBooster2").gameObject.SetActive(false);
         }
 
-        if (maxLvl >= 15)
+        if (maxLvl >= GameConsts.Boosters.ShieldLvl)
         {
             goBoosters[2].transform.FindChild("Inactive").gameObject.SetActive(false);
             goTmp = goBoosters[2].transform.FindChild("ActiveBooster3").gameObject;
@@ -395,7 +395,7 @@ public class LvlGoalsDlgScript : DlgCommon
             goBoosters[2].transform.FindChild("ActiveBooster3").gameObject.SetActive(false);
         }
 
-        if (maxLvl >= 21)
+        if (maxLvl >= GameConsts.Boosters.FoodMagnetLvl)
         {
             goBoosters[3].transform.FindChild("Inactive").gameObject.SetActive(false);
             goTmp = goBoosters[3].transform.FindChild("ActiveBooster4").gameObject;

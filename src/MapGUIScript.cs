@@ -118,10 +118,10 @@ public class MapGUIScript : MonoBehaviour
 		tmNallikariDesertScore.text = gm.GetNallikariDesertScoreString();
 
 		int tmpInt = gm.GetTuiranForestStars();
-		tmJunglePassTarget.text = tmpInt.ToString() + "/" + 26;
+		tmJunglePassTarget.text = tmpInt.ToString() + "/" + GameConsts.Levels.JunglePassStars;
 
 		tmpInt += gm.GetRuskonJungleStars();
-		tmDesertPassTarget.text = tmpInt.ToString() + "/" + 54;
+		tmDesertPassTarget.text = tmpInt.ToString() + "/" + GameConsts.Levels.DesertPassStars;
 		
 		UpdatePassDlgs();
 		

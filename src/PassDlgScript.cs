@@ -35,10 +35,10 @@ public class PassDlgScript : DlgCommon {
 				goPassHeader.GetComponent<TextMesh>().text = "Jungle Pass"; 
 				goPassHeaderShadow.GetComponent<TextMesh>().text = "Jungle Pass"; 
 				tmpStr = "The Jungle Pass is required to enter\nRuskon Jungle area.\nYou will receive The Jungle Pass after\nyou have earned at least {lvl} stars\nor you can buy it.";
-				tmpStr = tmpStr.Replace("{lvl}", 26.ToString());
+				tmpStr = tmpStr.Replace("{lvl}", GameConsts.Levels.JunglePassStars.ToString());
 				goPassInfo.GetComponent<TextMesh>().text = tmpStr;
 				tmpStars = GameManager.Instance.gamePrefs.Player.GetTuiranForestStars();
-				tmpStr = tmpStars.ToString()+"/"+26.ToString();
+				tmpStr = tmpStars.ToString()+"/"+GameConsts.Levels.JunglePassStars.ToString();
 				goStarsTotal.GetComponent<TextMesh>().text = "You have "+tmpStr;
 				goPassSprite1.GetComponent<SpriteRenderer>().sprite = sprPass[0];
 				goPassSprite2.GetComponent<SpriteRenderer>().sprite = sprPass[0];
@@ -49,11 +49,11 @@ public class PassDlgScript : DlgCommon {
 				goPassHeader.GetComponent<TextMesh>().text = "Desert Pass";
 				goPassHeaderShadow.GetComponent<TextMesh>().text = "Desert Pass";
 				tmpStr = "The Desert Pass is required to enter\nNallikari Desert area.\nYou will receive The Desert Pass after\nyou have earned at least {lvl} stars\nor you can buy it.";
-				tmpStr = tmpStr.Replace("{lvl}", 54.ToString());
+				tmpStr = tmpStr.Replace("{lvl}", GameConsts.Levels.DesertPassStars.ToString());
 				goPassInfo.GetComponent<TextMesh>().text = tmpStr;
 				tmpStars = GameManager.Instance.gamePrefs.Player.GetTuiranForestStars() +
 					GameManager.Instance.gamePrefs.Player.GetRuskonJungleStars();
-				tmpStr = tmpStars.ToString()+"/"+54;
+				tmpStr = tmpStars.ToString()+"/"+GameConsts.Levels.DesertPassStars;
 				goStarsTotal.GetComponent<TextMesh>().text = "You have "+tmpStr;
 				goPassSprite1.GetComponent<SpriteRenderer>().sprite = sprPass[1];
 				goPassSprite2.GetComponent<SpriteRenderer>().sprite = sprPass[1];

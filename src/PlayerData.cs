@@ -93,7 +93,7 @@ public class PlayerData : ISerializable
 
 			if (_fileVersion < 4)
 			{
-				SetMagnetCount (6);
+				SetMagnetCount (GameConsts.Boosters.CoinMagnetDefCount);
 			}
 			else 
 			{
@@ -102,7 +102,7 @@ public class PlayerData : ISerializable
 
 			if (_fileVersion < 5)
 			{
-				SetMudFreezeCount (5);
+				SetMudFreezeCount (GameConsts.Boosters.BlockFreezeDefCount);
 			}
 			else 
 			{
@@ -111,7 +111,7 @@ public class PlayerData : ISerializable
 
 			if (_fileVersion < 6)
 			{
-				SetShieldCount (3);
+				SetShieldCount (GameConsts.Boosters.ShieldDefCount);
 			}
 			else 
 			{
@@ -196,7 +196,7 @@ public class PlayerData : ISerializable
 			}
 			else
 			{
-				SetFoodMagnetCount (3);
+				SetFoodMagnetCount (GameConsts.Boosters.FoodMagnetDefCount);
 			}
 
 			if (_fileVersion >= playerDataVersion)
@@ -244,9 +244,9 @@ public class PlayerData : ISerializable
 		levelScores = new List<LevelScore>();
 		ForceSetMaxLevel (1); 
 		SetCoins (0); 
-		SetMagnetCount (6); // new normal
-		SetMudFreezeCount (5); // new normal
-		SetShieldCount (3); // new normal
+		SetMagnetCount (GameConsts.Boosters.CoinMagnetDefCount); // new normal
+		SetMudFreezeCount (GameConsts.Boosters.BlockFreezeDefCount); // new normal
+		SetShieldCount (GameConsts.Boosters.ShieldDefCount); // new normal
 		SetResourcesCollected (0); 
 		SetLevelWinCount (0); 
 		SetStartDaysCount (0); 
@@ -266,7 +266,7 @@ public class PlayerData : ISerializable
 		_ownNinjaMask = false;
 		_wearedNinjaMask = false;
 
-		SetFoodMagnetCount (3);
+		SetFoodMagnetCount (GameConsts.Boosters.FoodMagnetDefCount);
 	}
 
 	public bool AdFree {
@@ -705,13 +705,13 @@ public class PlayerData : ISerializable
 		// Level 11-20 => All stars collected 
 		// Level 21-30 => All stars collected 
 
-		if (IsAllStarsCollected (1, 10)) {
+		if (IsAllStarsCollected (GameConsts.Levels.TuiranForestStartLevel, GameConsts.Levels.TuiranForestEndLevel)) {
 			GameManager.Instance.UnlockAchievement ("ACHIEVEMENT_ID_AREA_MASTER_TUIRAN_FOREST");
 		}
-		if (IsAllStarsCollected (11, 20)) {
+		if (IsAllStarsCollected (GameConsts.Levels.RuskonJungleStartLevel, GameConsts.Levels.RuskonJungleEndLevel)) {
 			GameManager.Instance.UnlockAchievement ("ACHIEVEMENT_ID_AREA_MASTER_RUSKON_JUNGLE");
 		}
-		if (IsAllStarsCollected (21, 30)) {
+		if (IsAllStarsCollected (GameConsts.Levels.NallikariDesertStartLevel, GameConsts.Levels.NallikariDesertEndLevel)) {
 			GameManager.Instance.UnlockAchievement ("ACHIEVEMENT_ID_AREA_MASTER_NALLIKARI_DESERT");
 		}
 	}

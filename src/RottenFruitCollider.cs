@@ -85,7 +85,7 @@ public class RottenFruitCollider : MonoBehaviour {
 							goShield = shieldPool.GetPooledObject();
 							if( goShield != null) {
 								
-								AudioManager.Instance.PlayClipAtPoint(4, transform.position);
+								AudioManager.Instance.PlayClipAtPoint(AudioManager.AudioSX.Shield, transform.position);
 								
 								goShield.transform.position = transform.position;
 								goShield.SetActive(true);
