@@ -13,8 +13,6 @@ public class CoinShopScript : DlgCommon
 
 	ShopScript shopScript;
 
-	private int intTmp;
-
 	void OnEnable() 
 	{ 
 		SetSortingLayers();
@@ -49,12 +47,9 @@ public class CoinShopScript : DlgCommon
 			goBagOfCoinsPrice.SetActive(false);
 		}
 
-		intTmp = 3000;
-		goStackOfCoinsCount.GetComponent<TextMesh>().text =  intTmp.ToString() + " Coins";
-		intTmp = 6000;
-		goPileOfCoinsCount.GetComponent<TextMesh>().text = intTmp.ToString() + " Coins";
-		intTmp = 12000;
-		goBagOfCoinsCount.GetComponent<TextMesh>().text = intTmp.ToString() + " Coins";
+		goStackOfCoinsCount.GetComponent<TextMesh>().text = "3000 Coins";
+		goPileOfCoinsCount.GetComponent<TextMesh>().text = "6000 Coins";
+		goBagOfCoinsCount.GetComponent<TextMesh>().text = "12000 Coins";
 
 		CommonOnEnable();
 	}

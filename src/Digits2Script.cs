@@ -65,8 +65,7 @@ public class Digits2Script : MonoBehaviour {
 	}
 	
 	void AddDigit() {
-		GameObject tGo;
-		tGo = (GameObject)GameObject.Instantiate(digit);
+		GameObject tGo = (GameObject)GameObject.Instantiate(digit);
 		tGo.transform.localPosition = Vector3.zero;
 		tGo.transform.parent = this.transform;
 		tGo.name = "D" + digits.Count.ToString();
@@ -74,9 +73,7 @@ public class Digits2Script : MonoBehaviour {
 		tGo.SetActive(false);
 		digits.Add(tGo);
 		
-		SpriteRenderer sr;
-		sr = tGo.GetComponent<SpriteRenderer>();
-		sRenderers.Add(sr);
+		sRenderers.Add(tGo.GetComponent<SpriteRenderer>());
 	}
 	
 	void Update () {
@@ -177,7 +174,7 @@ public class Digits2Script : MonoBehaviour {
 				// The digits are taken from the highest place down. Example 305: exp 100 gives 3
 				// and leaves 5, exp 10 gives 0, exp 1 gives 5. The sprites fill renderers 0, 1 and
 				// 2.
-				exp = Mathf.Pow(10f, (float)(i2 - 1));
+				exp = Mathf.Pow(10f, i2 - 1);
 				
 				if (exp > 0) {
 					num10 = num / (int)exp;

@@ -137,7 +137,7 @@ public class DigitsScript : MonoBehaviour {
 			// Example 47: exp 10 gives 4 and leaves 7, exp 1 gives 7. numSprites[0] shows 4 and
 			// numSprites[1] shows 7.
 			for (i2 = len; i2 > 0; i2--) {
-				exp = Mathf.Pow(10f, (float)(i2 - 1));
+				exp = Mathf.Pow(10f, i2 - 1);
 				if (exp > 0) {
 					num10 = num / (int)exp;
 					

@@ -287,19 +287,11 @@ public class Game1GUIScript : MonoBehaviour {
 			int totalCollected = gm.gamePrefs.Player.ResourcesCollected;
 			
 			if(totalCollected > 0) {
-				float temp;
+				gm.IncrementAchievement("YOUR_ACHIEVEMENT_ID_COLLECT_150", (float)totalCollected / 150);
 				
-				temp = (float)totalCollected / 150;
+				gm.IncrementAchievement("YOUR_ACHIEVEMENT_ID_COLLECT_300", (float)totalCollected / 300);
 				
-				gm.IncrementAchievement("YOUR_ACHIEVEMENT_ID_COLLECT_150", temp);
-				
-				temp = (float) totalCollected / 300;
-				
-				gm.IncrementAchievement("YOUR_ACHIEVEMENT_ID_COLLECT_300", temp);
-				
-				temp = (float) totalCollected / 500;
-				
-				gm.IncrementAchievement("YOUR_ACHIEVEMENT_ID_COLLECT_500", temp);
+				gm.IncrementAchievement("YOUR_ACHIEVEMENT_ID_COLLECT_500", (float)totalCollected / 500);
 			}
 			
 			goCompleteDialog.SetActive(true);

@@ -75,26 +75,22 @@ public class GameManager
 	
 	private void CheckUserAchievement()
 	{
-		DateTime datumTime = DateTime.Now;
+		DateTime now = DateTime.Now;
 		
-		long ticks2 = gamePrefs.Player.TimeTicks2;
-		long diffTicks2 = datumTime.Ticks - ticks2;
-		TimeSpan ts2 = new TimeSpan(diffTicks2);
+		TimeSpan ts2 = new TimeSpan(now.Ticks - gamePrefs.Player.TimeTicks2);
 		
-		long ticks1 = gamePrefs.Player.TimeTicks1;
-		long diffTicks1 = datumTime.Ticks - ticks1;
-		TimeSpan ts1 = new TimeSpan(diffTicks1);
+		TimeSpan ts1 = new TimeSpan(now.Ticks - gamePrefs.Player.TimeTicks1);
 		
 		if(ts1.TotalDays > 2.2f || ts2.TotalDays > 2.2f){
 			gamePrefs.Player.ResetStartDaysCount();
-			gamePrefs.Player.SetTimeTicks1(datumTime.Ticks);
-			gamePrefs.Player.SetTimeTicks2(datumTime.Ticks);
+			gamePrefs.Player.SetTimeTicks1(now.Ticks);
+			gamePrefs.Player.SetTimeTicks2(now.Ticks);
 		}
 		else if(ts1.TotalDays > 0.9f)
 		{
 			gamePrefs.Player.IncreaseStartDaysCount(1);
-			gamePrefs.Player.SetTimeTicks1(datumTime.Ticks);
-			gamePrefs.Player.SetTimeTicks2(datumTime.Ticks);
+			gamePrefs.Player.SetTimeTicks1(now.Ticks);
+			gamePrefs.Player.SetTimeTicks2(now.Ticks);
 		}
 		
 		if(gamePrefs.Player.StartDaysCount >= 2){
@@ -106,7 +102,7 @@ public class GameManager
 		if(gamePrefs.Player.StartDaysCount >= 8){
 			UnlockAchievement("ACHIEVEMENT_ID_8_DAYS");
 		}
-		gamePrefs.Player.SetTimeTicks2(datumTime.Ticks);
+		gamePrefs.Player.SetTimeTicks2(now.Ticks);
 	}
 	
 	

@@ -10,14 +10,12 @@ public class GameMusicManagerScript : MonoBehaviour {
 	public AudioClip NewMusic;
 	
 	void Awake () {
-		GameObject goGameMusic;
-		goGameMusic = GameObject.Find("GameMusic");
+		GameObject goGameMusic = GameObject.Find("GameMusic");
 		if (goGameMusic != null) {
 			if (goGameMusic.audio.clip == null || goGameMusic.audio.clip.name != NewMusic.name) {
-				GameMusicScript gm;
-				gm = goGameMusic.GetComponent<GameMusicScript>();
-				if (gm != null) {
-					gm.ChangeAudioTrack(NewMusic);
+				GameMusicScript musicScript = goGameMusic.GetComponent<GameMusicScript>();
+				if (musicScript != null) {
+					musicScript.ChangeAudioTrack(NewMusic);
 				}
 			}
 		}

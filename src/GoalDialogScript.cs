@@ -102,8 +102,8 @@ public class GoalDialogScript : MonoBehaviour
 		}
 		else if (num < 100)
 		{
-			num10 = (int) (num / 10);
-			num1 = (int) (num - num10*10);
+			num10 = num / 10;
+			num1 = num - num10*10;
 			g2.gameObject.SetActive(true);
 			g1.sprite = numbers[num10];
 			g2.sprite = numbers[num1];
@@ -125,8 +125,8 @@ public class GoalDialogScript : MonoBehaviour
 		}
 		else if (num < 100)
 		{
-			num10 = (int) (num / 10);
-			num1 = (int) (num - num10*10);
+			num10 = num / 10;
+			num1 = num - num10*10;
 			g1.gameObject.SetActive(true);
 			g1.sprite = numbers[num10];
 			g2.sprite = numbers[num1];
