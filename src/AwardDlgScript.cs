@@ -10,10 +10,10 @@ public class AwardDlgScript : DlgCommon
 
 	void OnEnable() 
 	{
-		Vector3 ss = transform.position;
+		Vector3 pos = transform.position;
 		
-		ss.y = Camera.main.transform.position.y;
-		transform.position = ss;		
+		pos.y = Camera.main.transform.position.y;
+		transform.position = pos;		
 		UpdateLabels();
 		SetSortingLayers();
 		

@@ -555,13 +555,13 @@ public class CreateXMLTextFile : MonoBehaviour {
 			// The hints are read by position: the first child of LevelData is skipped, and the
 			// next three children become hints 1 to 3. Element names are not checked.
 			foreach (XmlNode node in newXmlNode) {
-				XmlNode textNode = node.FirstChild;
-				XmlNode nextNode = textNode.NextSibling;
-				LevelInfoTxt1 = nextNode.InnerXml;
-				XmlNode nextNextNode = nextNode.NextSibling;
-				LevelInfoTxt2 = nextNextNode.InnerXml;
-				XmlNode newwwNextNode = nextNextNode.NextSibling;
-				LevelInfoTxt3 = newwwNextNode.InnerXml;
+				XmlNode nameNode = node.FirstChild;
+				XmlNode info1Node = nameNode.NextSibling;
+				LevelInfoTxt1 = info1Node.InnerXml;
+				XmlNode info2Node = info1Node.NextSibling;
+				LevelInfoTxt2 = info2Node.InnerXml;
+				XmlNode info3Node = info2Node.NextSibling;
+				LevelInfoTxt3 = info3Node.InnerXml;
 
 			}
 			// parse blocks

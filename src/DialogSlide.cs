@@ -27,7 +27,7 @@ public class DialogSlide : MonoBehaviour {
 	private bool bDown;
 	private float currentSpeed;
 	private bool bgFadingIn;
-	private bool bgFadionOut;
+	private bool bgFadingOut;
 	private SpriteRenderer srBackground;
 	private Color bgColor;
 	
@@ -42,7 +42,7 @@ public class DialogSlide : MonoBehaviour {
 		
 		CheckDirection();
 		
-		bgFadionOut = false;
+		bgFadingOut = false;
 		goObjToMove.transform.localPosition = startPos;
 		iterate = overAmount;
 		bDown = true;
@@ -85,11 +85,11 @@ public class DialogSlide : MonoBehaviour {
 		if(goBackground != null)
 		{
 			srBackground = goBackground.GetComponent<SpriteRenderer>();
-			bgFadionOut = true;
+			bgFadingOut = true;
 		}
 		else
 		{
-			bgFadionOut = false;
+			bgFadingOut = false;
 		}
 		AudioManager.Instance.PlayClip(slideAudio);
 	}
@@ -153,7 +153,7 @@ public class DialogSlide : MonoBehaviour {
 				bgFadingIn = false;
 			}
 		}
-		if(bgFadionOut)
+		if(bgFadingOut)
 		{
 			bgColor = srBackground.color;
 			if(bgColor.a > 0.05f)
@@ -163,7 +163,7 @@ public class DialogSlide : MonoBehaviour {
 			}
 			else
 			{
-				bgFadionOut = false;
+				bgFadingOut = false;
 				if(goMsgReceiver != null)
 				{
 					goMsgReceiver.SendMessage("OnSlidingOutEnd", gameObject, SendMessageOptions.DontRequireReceiver);
@@ -267,12 +267,12 @@ public class DialogSlide : MonoBehaviour {
 				if(direction == 1 && goObjToMove.transform.localPosition.y >= targetPos.y)
 				{
 					slidingOut = false;
-					if(sendSlideOutMsg && (!bgFadionOut && goMsgReceiver != null))
+					if(sendSlideOutMsg && (!bgFadingOut && goMsgReceiver != null))
 					{
 						goMsgReceiver.SendMessage("OnSlidingOutEnd", gameObject, SendMessageOptions.DontRequireReceiver);
 					}
 					
-					if(disableObjAfterSlideOut && !bgFadionOut)
+					if(disableObjAfterSlideOut && !bgFadingOut)
 					{
 						gameObject.SetActive(false);
 					}
@@ -280,12 +280,12 @@ public class DialogSlide : MonoBehaviour {
 				else if(direction == 2 && goObjToMove.transform.localPosition.x <= targetPos.x)
 				{
 					slidingOut = false;
-					if(sendSlideOutMsg && (!bgFadionOut && goMsgReceiver != null))
+					if(sendSlideOutMsg && (!bgFadingOut && goMsgReceiver != null))
 					{
 						goMsgReceiver.SendMessage("OnSlidingOutEnd", gameObject, SendMessageOptions.DontRequireReceiver);
 					}
 					
-					if(disableObjAfterSlideOut && !bgFadionOut)
+					if(disableObjAfterSlideOut && !bgFadingOut)
 					{
 						gameObject.SetActive(false);
 					}

@@ -117,11 +117,11 @@ public class MapGUIScript : MonoBehaviour
 		tmRuskonJungleScore.text = gm.GetRuskonJungleScoreString();
 		tmNallikariDesertScore.text = gm.GetNallikariDesertScoreString();
 
-		int tmpInt = gm.GetTuiranForestStars();
-		tmJunglePassTarget.text = tmpInt.ToString() + "/" + GameConsts.Levels.JunglePassStars;
+		int stars = gm.GetTuiranForestStars();
+		tmJunglePassTarget.text = stars.ToString() + "/" + GameConsts.Levels.JunglePassStars;
 
-		tmpInt += gm.GetRuskonJungleStars();
-		tmDesertPassTarget.text = tmpInt.ToString() + "/" + GameConsts.Levels.DesertPassStars;
+		stars += gm.GetRuskonJungleStars();
+		tmDesertPassTarget.text = stars.ToString() + "/" + GameConsts.Levels.DesertPassStars;
 		
 		UpdatePassDlgs();
 		
