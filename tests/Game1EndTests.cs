@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8, 9, 10, 11 and 15: the level's end, pause and Escape, the rate prompt and the level
+// The level's end, pause and Escape, the rate prompt and the level
 // layout save, driven through the host's commands on Game1.
 public class Game1EndTests
 {
@@ -27,7 +27,7 @@ public class Game1EndTests
 	}
 
 	[Fact]
-	public void Job8_CompletingALevelShowsResultsSavesAndGoesOn()
+	public void CompletingALevelShowsResultsSavesAndGoesOn()
 	{
 		Game.Start();
 		Game.Player.IncreaseResourcesCollected(147);
@@ -106,7 +106,7 @@ public class Game1EndTests
 	}
 
 	[Fact]
-	public void Job9_AFallOrTheFlagWithoutTargetsFailsWithEachResult()
+	public void AFallOrTheFlagWithoutTargetsFailsWithEachResult()
 	{
 		Game.Start();
 		Game1Tests.Open(1);
@@ -123,7 +123,7 @@ public class Game1EndTests
 	}
 
 	[Fact]
-	public void Job10_PauseResumesReplaysAndLeavesAndEscapeClosesTheTopDialog()
+	public void PauseResumesReplaysAndLeavesAndEscapeClosesTheTopDialog()
 	{
 		Game.Start();
 		Reach(5);
@@ -149,7 +149,7 @@ public class Game1EndTests
 	}
 
 	[Fact]
-	public void Job11_TheRatePromptComesAfterFiveNextLevelsFromLevelFiveUntilDontAskAgain()
+	public void TheRatePromptComesAfterFiveNextLevelsFromLevelFiveUntilDontAskAgain()
 	{
 		Game.Start();
 		Reach(7);
@@ -189,7 +189,7 @@ public class Game1EndTests
 	}
 
 	[Fact]
-	public void Job15_SaveXMLWritesTheLayoutThatLoadsBackTheSame()
+	public void SaveXMLWritesTheLayoutThatLoadsBackTheSame()
 	{
 		Game.Start();
 		Game1Tests.Open(1);

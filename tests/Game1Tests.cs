@@ -3,7 +3,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6 and 7: Game1 builds level N from its XML and opens the goals dialog; the dog climbs the
+// Game1 builds level N from its XML and opens the goals dialog; the dog climbs the
 // level to the flag. Game1 is opened as the Map does it: currentLevel, then LoadLevel.
 public class Game1Tests
 {
@@ -32,7 +32,7 @@ public class Game1Tests
 	static GoalDialogScript Goals { get { return GameObject.Find("GoalDialog").GetComponent<GoalDialogScript>(); } }
 
 	[Fact]
-	public void Job6_LevelStartShowsGoalsAwardAndBoosters()
+	public void LevelStartShowsGoalsAwardAndBoosters()
 	{
 		Game.Start();
 		for (int i = 2; i <= 5; i++) Game.Player.SetMaxLevel(i);
@@ -67,7 +67,7 @@ public class Game1Tests
 	}
 
 	[Fact]
-	public void Job7_Level1IsClimbedToTheFlagWithItsGoalsMet()
+	public void Level1IsClimbedToTheFlagWithItsGoalsMet()
 	{
 		Game.Start();
 		Open(1);

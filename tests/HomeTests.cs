@@ -2,7 +2,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1, 2, 3, 4, 13 and 14 on the Home scene, driven through the host's commands.
+// The menu, sign-in, settings, shop, music and sound, and ads on the Home scene, driven through
+// the host's commands.
 public class HomeTests
 {
 	static float X(string name) { return GameObject.Find(name).transform.localPosition.x; }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 5: the Map shows the reached levels with their stars, the area scores and pass targets, and
+// The Map shows the reached levels with their stars, the area scores and pass targets, and
 // leads to the levels, the coin shop, the pass dialog and Home; dragging scrolls the path.
 public class MapTests
 {

@@ -3,7 +3,7 @@ using System.IO;
 using System.Runtime.Serialization;
 using Xunit;
 
-// Job 12: what GameManager.Save writes comes back through GameManager.Load on the next start.
+// What GameManager.Save writes comes back through GameManager.Load on the next start.
 public class SaveLoadTests
 {
 	[Fact]
