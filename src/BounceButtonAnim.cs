@@ -27,7 +27,7 @@ public class BounceButtonAnim : MonoBehaviour {
 			t = Input.GetTouch(0);
 			if (t.phase == TouchPhase.Began) {
 				buttonHit = false;
-				wp = Camera.main.ScreenToWorldPoint((Vector3)t.position);
+				wp = Camera.main.ScreenToWorldPoint(t.position);
 				sp.x = wp.x;
 				sp.y = wp.y;
 				// Only colliders on lMask layers are tested, and the hit must be this object's
